@@ -49,6 +49,7 @@ namespace YFAPI.ADV
         {
             base.Awake();
             this.InitSDK();
+            this.awakeCor = StartCoroutine(CloseAwakeLogo());
         }
 
         /// <summary>
