@@ -144,9 +144,15 @@ namespace UnityEngine
 
     public static class PlayerPrefs
     {
+        /// <summary>
+        /// What the device has stored; a test sets it.
+        /// </summary>
+        public static Dictionary<string, string> stored = new Dictionary<string, string>();
+
         public static string GetString(string key, string defaultValue)
         {
-            return defaultValue;
+            string value;
+            return stored.TryGetValue(key, out value) ? value : defaultValue;
         }
     }
 

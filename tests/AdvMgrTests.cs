@@ -47,6 +47,10 @@ public class AdvMgrTests
         Assert.Equal("5001 9451 8871", YFAdvID.csj_appid + " " + YFAdvID.csj_rewardVideoPosId + " " + YFAdvID.csj_splashPosId);
         Assert.Equal(1, splashOver);
         Assert.False(this.logo.activeSelf);
+        PlayerPrefs.stored["CSJ_AppId"] = "5002";
+        string log = Log(() => Scene("com.example.unknown"));
+        PlayerPrefs.stored.Clear();
+        Assert.Contains("SDK started, appid 5002", log);
     }
 
     [Fact]

@@ -63,9 +63,6 @@ namespace YFAPI.ADV
             YFAdvID.csj_appid = PlayerPrefs.GetString("CSJ_AppId", string.Empty);
             YFAdvID.csj_rewardVideoPosId = PlayerPrefs.GetString("CSJ_RewardId", string.Empty);
             YFAdvID.csj_splashPosId = PlayerPrefs.GetString("CSJ_SplashId", string.Empty);
-            YFAdvID.csj_appid = "";
-            YFAdvID.csj_rewardVideoPosId = "";
-            YFAdvID.csj_splashPosId = "";
 
             // IDs are fetched from the server only when all three are empty. If any one is set,
             // the SDK starts at once.
